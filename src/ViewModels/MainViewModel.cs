@@ -46,7 +46,7 @@ namespace Flashcard.ViewModels
         {
             // This expects the tapped Answer as the command parameter; a null parameter throws
             // here.
-            a.Status = a.IsCorrect ? AnswerStatus.Correct : AnswerStatus.Wrong;
+            a.Status = a.IsCorrect ? AnswerStatus.Correct : AnswerStatus.Incorrect;
         }
     }
 }
