@@ -1,5 +1,6 @@
 namespace Flashcard.Tests
 {
+    using System;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.IO;
@@ -20,7 +21,7 @@ namespace Flashcard.Tests
 
         private static void AssertWellFormed(Question question)
         {
-            string[] terms = question.Text.Split(new[] { " + " }, System.StringSplitOptions.None);
+            string[] terms = question.Text.Split(new[] { " + " }, StringSplitOptions.None);
             Assert.Equal(2, terms.Length);
             int sum = int.Parse(terms[0]) + int.Parse(terms[1]);
             Assert.Equal(4, question.Answers.Count);
