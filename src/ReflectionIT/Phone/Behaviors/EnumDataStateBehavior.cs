@@ -41,7 +41,7 @@ namespace ReflectionIT.Phone.Behaviors
     [CustomPropertyValueEditor(CustomPropertyValueEditor.PropertyBinding)]
     public object Binding
     {
-      get { return (int)GetValue(BindingProperty); }
+      get { return GetValue(BindingProperty); }
       set { SetValue(BindingProperty, value); }
     }
 
